@@ -1,0 +1,7 @@
+namespace ZoomLa.Model
+{
+    public class M_UserBase
+    {
+        public string UserFace { get; set; }
+    }
+}
