@@ -88,6 +88,11 @@ public class Browser
         Assert.IsTrue(m.Success, "找不到 " + near + " 之后的 " + text);
         return Post("__EVENTTARGET", m.Groups[1].Value);
     }
+    //下拉框中文字为 text 的选项的值
+    public string Option(string text)
+    {
+        return Regex.Match(Html, "value=\"(\\d+)\">" + text + "</option>").Groups[1].Value;
+    }
     string Send(Uri to, string body)
     {
         HttpWebRequest request = (HttpWebRequest)WebRequest.Create(to);

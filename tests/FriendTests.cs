@@ -1,8 +1,22 @@
+using System.Text.RegularExpressions;
 using NUnit.Framework;
 
 [TestFixture]
 public class FriendTests
 {
+    //在 FriendAdd.aspx 把 friendID 加入分组 group，返回提示页
+    static string AddFriend(Browser b, int friendID, string group)
+    {
+        b.Get("FriendAdd.aspx");
+        return b.Post("Nametxt", friendID.ToString(), "DropDownList1", b.Option(group), "Button1", "保存");
+    }
+    //好友列表中 name 所在的分组（移动菜单的“从…移入”）
+    static string GroupOf(Browser b, string name)
+    {
+        StringAssert.Contains(name, b.Html);
+        return Regex.Match(b.Html.Substring(b.Html.IndexOf(name)), "从<font color=red>(.*?)</font>移入").Groups[1].Value;
+    }
+
     [Test]
     public void FriendSendShowsInviteLinkOfSignedInUser()
     {
@@ -10,6 +24,67 @@ public class FriendTests
         {
             Browser b = Browser.SignIn(label);
             StringAssert.Contains(">http://127.0.0.1:8080/User/Register.aspx?SendID=" + b.UserID + "<", b.Get("FriendSend.aspx"));
+        }
+    }
+
+    [Test]
+    public void FriendAddPutsFriendInChosenGroup()
+    {
+        Browser a = Browser.SignIn("甲"), b = Browser.SignIn("乙");
+        StringAssert.Contains("alert('添加成功');location.href='Default.aspx'", AddFriend(a, b.UserID, "黑名单"));
+        a.Get("Default.aspx");
+        Assert.AreEqual("黑名单", GroupOf(a, b.Name));
+    }
+
+    [Test]
+    public void FriendAddRefusesFriendTwiceAndUnknownUser()
+    {
+        Browser a = Browser.SignIn("甲"), b = Browser.SignIn("乙");
+        AddFriend(a, b.UserID, "默认分组");
+        StringAssert.Contains("alert('该用户已在您的好友列表中')", AddFriend(a, b.UserID, "默认分组"));
+        StringAssert.Contains("alert('该用户不存在')", AddFriend(a, int.MaxValue, "默认分组"));
+        StringAssert.Contains("<span id=\"Allnum\">1</span>", a.Get("Default.aspx"));
+    }
+
+    [Test]
+    public void FriendAddWithFidMovesFriend()
+    {
+        Browser a = Browser.SignIn("甲"), b = Browser.SignIn("乙");
+        AddFriend(a, b.UserID, "默认分组");
+        string fid = Regex.Match(a.Get("Default.aspx"), "FriendAdd.aspx\\?fid=(\\d+)").Groups[1].Value;
+        a.Get("FriendAdd.aspx?fid=" + fid);
+        StringAssert.Contains("value=\"" + b.UserID + "\" name=\"Nametxt\" disabled=\"disabled\"", a.Html);
+        StringAssert.Contains("selected=\"selected\" value=\"" + a.Option("默认分组") + "\"", a.Html);
+        StringAssert.Contains("alert('修改成功')", a.Post("DropDownList1", a.Option("黑名单"), "Button1", "保存"));
+        a.Get("Default.aspx");
+        Assert.AreEqual("黑名单", GroupOf(a, b.Name));
+    }
+
+    [Test]
+    public void FriendAttendMyListsFollowerAndAddsThemToDefaultGroup()
+    {
+        Browser a = Browser.SignIn("甲"), b = Browser.SignIn("乙");
+        AddFriend(b, a.UserID, "黑名单");
+        a.Get("FriendAttendMy.aspx");
+        a.Click(b.Name, "加为好友");
+        a.Get("Default.aspx");
+        Assert.AreEqual("默认分组", GroupOf(a, b.Name));
+    }
+
+    [Test]
+    public void PagersReachThe13th()
+    {
+        Browser a = Browser.SignIn("甲"), last = null;
+        for (int i = 0; i < 13; i++)
+        {
+            last = Browser.SignIn("乙");
+            AddFriend(last, a.UserID, "默认分组");
+            AddFriend(a, last.UserID, "默认分组");
+        }
+        foreach (string page in new string[] { "FriendAttendMy.aspx", "Default.aspx" })
+        {
+            StringAssert.DoesNotContain(last.Name, a.Get(page));
+            StringAssert.Contains(last.Name, a.Post("__EVENTTARGET", "DropDownList1", "DropDownList1", "2"));
         }
     }
 }

@@ -86,7 +86,7 @@ public partial class User_UserFriend_FriendAdd : System.Web.UI.Page
             M_UserFriendTable mi = ufbll.GetUserFriendByID(int.Parse(this.ViewState["fid"].ToString()));
             mi.GroupID = int.Parse(DropDownList1.Text);
             ufbll.UpdateUserFriend(mi);
-            Response.Write("<script>alert('修改成功');location.href='Index.aspx';</script>");
+            Response.Write("<script>alert('修改成功');location.href='Default.aspx';</script>");
             return;
         }
         M_UserFriendTable uf = new M_UserFriendTable();
@@ -94,6 +94,6 @@ public partial class User_UserFriend_FriendAdd : System.Web.UI.Page
         uf.UserID = uid;
         uf.GroupID = int.Parse(DropDownList1.Text);
         string re = ufbll.InsertUserFriend(uf);
-        Response.Write("<script>alert('"+re+"');location.href='Index.aspx';</script>");
+        Response.Write("<script>alert('"+re+"');location.href='Default.aspx';</script>");
     }
 }

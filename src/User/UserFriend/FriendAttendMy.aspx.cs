@@ -139,7 +139,7 @@ public partial class User_UserFriend_FriendAttendMy : System.Web.UI.Page
     }
     protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
     {
-
+        GetUserFriend();
     }
     protected void LinkButton1_Click(object sender, EventArgs e)
     {
