@@ -17,6 +17,15 @@ public class FriendTests
         return Regex.Match(b.Html.Substring(b.Html.IndexOf(name)), "从<font color=red>(.*?)</font>移入").Groups[1].Value;
     }
 
+    //甲的好友：乙在默认分组，丙在黑名单；甲停在好友列表
+    static Browser[] Friends()
+    {
+        Browser a = Browser.SignIn("甲"), b = Browser.SignIn("乙"), c = Browser.SignIn("丙");
+        AddFriend(a, b.UserID, "默认分组");
+        AddFriend(a, c.UserID, "黑名单");
+        a.Get("Default.aspx");
+        return new Browser[] { a, b, c };
+    }
     [Test]
     public void FriendSendShowsInviteLinkOfSignedInUser()
     {
@@ -86,5 +95,51 @@ public class FriendTests
             StringAssert.DoesNotContain(last.Name, a.Get(page));
             StringAssert.Contains(last.Name, a.Post("__EVENTTARGET", "DropDownList1", "DropDownList1", "2"));
         }
+    }
+
+    [Test]
+    public void DefaultListsFriendsByName()
+    {
+        Browser[] u = Friends();
+        StringAssert.Contains("<span id=\"Allnum\">2</span>", u[0].Html);
+        StringAssert.Contains("<b>" + u[1].Name + "</b>", u[0].Html);
+        StringAssert.Contains("<b>" + u[2].Name + "</b>", u[0].Html);
+    }
+
+    [Test]
+    public void DefaultGroupClickListsOnlyThatGroup()
+    {
+        Browser[] u = Friends();
+        string html = u[0].Click("", "黑名单");
+        StringAssert.Contains(u[2].Name, html);
+        StringAssert.DoesNotContain(u[1].Name, html);
+    }
+
+    [Test]
+    public void DefaultMoveShowsFriendInNewGroupAtOnce()
+    {
+        Browser[] u = Friends();
+        Match span = Regex.Match(u[0].Html.Substring(u[0].Html.IndexOf(u[1].Name)), "SpanClick\\((\\d+),(\\d+)\\)>黑名单<");
+        u[0].Get("Default.aspx?ToGroup=" + span.Groups[2].Value + "&curid=" + span.Groups[1].Value);
+        Assert.AreEqual("黑名单", GroupOf(u[0], u[1].Name));
+    }
+
+    [Test]
+    public void DefaultDeleteLeavesOtherFriends()
+    {
+        Browser[] u = Friends();
+        string html = u[0].Click(u[1].Name, "删除");
+        StringAssert.DoesNotContain(u[1].Name, html);
+        StringAssert.Contains(u[2].Name, html);
+    }
+
+    [Test]
+    public void DefaultSearchFindsFriendsByPartOfName()
+    {
+        Browser[] u = Friends();
+        string html = u[0].Post("TextBox1", u[2].Name.Substring(1), "Button1", "查找");
+        StringAssert.Contains(u[2].Name, html);
+        StringAssert.DoesNotContain(u[1].Name, html);
+        StringAssert.Contains("<span id=\"Allnum\">0</span>", u[0].Post("TextBox1", "查无此人", "Button1", "查找"));
     }
 }

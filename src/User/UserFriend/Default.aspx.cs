@@ -19,7 +19,6 @@ public partial class User_UserFriend_Default : System.Web.UI.Page
     {
         if (!IsPostBack)
         {
-            GetInit();
             if (Request.QueryString["ToGroup"] != null)
             {
                 M_UserFriendTable uf = new M_UserFriendTable();
@@ -27,6 +26,7 @@ public partial class User_UserFriend_Default : System.Web.UI.Page
                 uf.GroupID = Convert.ToInt32(Request.QueryString["ToGroup"]);
                 ufbll.UpdateUserFriend(uf);
             }
+            GetInit();
         }
     }
 
@@ -168,7 +168,7 @@ public partial class User_UserFriend_Default : System.Web.UI.Page
         DataListItem row = lb.Parent as DataListItem;
         int id = int.Parse(DataList1.DataKeys[row.ItemIndex].ToString());
         ufbll.DelUserFriend(id);
-        List<M_UserFriendTable> list2 = ufbll.GetUserFriendByUserID(uid, 1, id, 0);
+        List<M_UserFriendTable> list2 = ufbll.GetUserFriendByUserID(uid, 1, 0, 0);
         GetUserFriend(list2);
     }
     protected void Button1_Click(object sender, EventArgs e)
