@@ -26,6 +26,13 @@ public class FriendTests
         a.Get("Default.aspx");
         return new Browser[] { a, b, c };
     }
+    //在 FriendGroupAdd.aspx 新建分组，返回分组列表
+    static string AddGroup(Browser b, string name)
+    {
+        b.Get("FriendGroupAdd.aspx");
+        return b.Post("Nametxt", name, "EBtnSubmit", "保存");
+    }
+
     [Test]
     public void FriendSendShowsInviteLinkOfSignedInUser()
     {
@@ -141,5 +148,34 @@ public class FriendTests
         StringAssert.Contains(u[2].Name, html);
         StringAssert.DoesNotContain(u[1].Name, html);
         StringAssert.Contains("<span id=\"Allnum\">0</span>", u[0].Post("TextBox1", "查无此人", "Button1", "查找"));
+    }
+
+    [Test]
+    public void FriendGroupListsOwnGroupsOfferedElsewhere()
+    {
+        Browser a = Browser.SignIn("甲");
+        AddGroup(a, "同学");
+        string html = AddGroup(a, "同事");
+        StringAssert.Contains("<td>同学</td>", html);
+        StringAssert.Contains("<td>同事</td>", html);
+        StringAssert.DoesNotContain("黑名单", html);
+        StringAssert.DoesNotContain("默认分组", html);
+        a.Get("FriendAdd.aspx");
+        Assert.IsNotEmpty(a.Option("同事"));
+        StringAssert.Contains(">同事</a>", a.Get("Default.aspx"));
+    }
+
+    [Test]
+    public void FriendGroupRenamesAndDeletes()
+    {
+        Browser a = Browser.SignIn("甲");
+        AddGroup(a, "同学");
+        AddGroup(a, "同事");
+        StringAssert.Contains("value=\"同事\"", a.Click("同事", "修改"));
+        a.Post("Nametxt", "朋友", "EBtnSubmit", "保存");
+        string html = a.Click("同学", "删除");
+        StringAssert.Contains("<td>朋友</td>", html);
+        StringAssert.DoesNotContain("同学", html);
+        StringAssert.DoesNotContain("同事", html);
     }
 }
