@@ -44,6 +44,12 @@ public class FriendTests
     }
 
     [Test]
+    public void VisitorWithoutCookieIsSentToLogin()
+    {
+        StringAssert.Contains("id=\"TxtUserName\"", new Browser().Get("Default.aspx"));
+    }
+
+    [Test]
     public void FriendAddPutsFriendInChosenGroup()
     {
         Browser a = Browser.SignIn("甲"), b = Browser.SignIn("乙");
