@@ -54,7 +54,12 @@ public class Browser
     }
     public int UserID
     {
-        get { return int.Parse(cookies.GetCookies(Site)["UserState"].Value.Replace("UserID=", "")); }
+        get { return int.Parse(HttpUtility.ParseQueryString(cookies.GetCookies(Site)["UserState"].Value)["UserID"]); }
+    }
+    //把 UserState 中的 UserID 改为 userID，签名不变
+    public void SetUserID(int userID)
+    {
+        cookies.SetCookies(Site, "UserState=" + cookies.GetCookies(Site)["UserState"].Value.Replace("UserID=" + UserID, "UserID=" + userID) + "; path=/");
     }
     public string Get(string path)
     {

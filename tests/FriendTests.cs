@@ -47,6 +47,19 @@ public class FriendTests
     public void VisitorWithoutCookieIsSentToLogin()
     {
         StringAssert.Contains("id=\"TxtUserName\"", new Browser().Get("Default.aspx"));
+        //无 Cookie 时 uid 为 0，这两页照常打开
+        StringAssert.Contains("SendID=0<", new Browser().Get("FriendSend.aspx"));
+        new Browser().Get("FriendGroupAdd.aspx");
+    }
+
+    [Test]
+    public void ChangedUserIDInCookieIsSentToLogin()
+    {
+        Browser a = Browser.SignIn("甲"), b = Browser.SignIn("乙");
+        a.Get("Default.aspx");
+        a.SetUserID(b.UserID);
+        StringAssert.Contains("id=\"TxtUserName\"", a.Click("", "黑名单"));
+        StringAssert.Contains("id=\"TxtUserName\"", a.Get("FriendGroupAdd.aspx"));
     }
 
     [Test]
@@ -78,6 +91,9 @@ public class FriendTests
         StringAssert.Contains("value=\"" + b.UserID + "\" name=\"Nametxt\" disabled=\"disabled\"", a.Html);
         StringAssert.Contains("selected=\"selected\" value=\"" + a.Option("默认分组") + "\"", a.Html);
         StringAssert.Contains("alert('修改成功')", a.Post("DropDownList1", a.Option("黑名单"), "Button1", "保存"));
+        //别人打开同一 fid 既看不到也改不了
+        StringAssert.DoesNotContain("value=\"" + b.UserID + "\"", b.Get("FriendAdd.aspx?fid=" + fid));
+        StringAssert.DoesNotContain("修改成功", b.Post("DropDownList1", b.Option("默认分组"), "Button1", "保存"));
         a.Get("Default.aspx");
         Assert.AreEqual("黑名单", GroupOf(a, b.Name));
     }
@@ -133,7 +149,12 @@ public class FriendTests
     {
         Browser[] u = Friends();
         Match span = Regex.Match(u[0].Html.Substring(u[0].Html.IndexOf(u[1].Name)), "SpanClick\\((\\d+),(\\d+)\\)>黑名单<");
-        u[0].Get("Default.aspx?ToGroup=" + span.Groups[2].Value + "&curid=" + span.Groups[1].Value);
+        string move = "Default.aspx?ToGroup=" + span.Groups[2].Value + "&curid=" + span.Groups[1].Value;
+        //别人的请求不移动甲的好友
+        u[1].Get(move);
+        u[0].Get("Default.aspx");
+        Assert.AreEqual("默认分组", GroupOf(u[0], u[1].Name));
+        u[0].Get(move);
         Assert.AreEqual("黑名单", GroupOf(u[0], u[1].Name));
     }
 
@@ -177,10 +198,15 @@ public class FriendTests
         Browser a = Browser.SignIn("甲");
         AddGroup(a, "同学");
         AddGroup(a, "同事");
+        Browser b = Browser.SignIn("乙");
         StringAssert.Contains("value=\"同事\"", a.Click("同事", "修改"));
+        //别人打开同一分组既看不到也改不了
+        StringAssert.DoesNotContain("同事", b.Get(Regex.Match(a.Html, "FriendGroupAdd.aspx\\?id=\\d+").Value));
         a.Post("Nametxt", "朋友", "EBtnSubmit", "保存");
+        b.Post("Nametxt", "外人", "EBtnSubmit", "保存");
         string html = a.Click("同学", "删除");
         StringAssert.Contains("<td>朋友</td>", html);
+        StringAssert.DoesNotContain("外人", html);
         StringAssert.DoesNotContain("同学", html);
         StringAssert.DoesNotContain("同事", html);
     }

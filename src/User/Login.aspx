@@ -1,7 +1,7 @@
 <%@ Page Language="C#" %>
 <%@ Import Namespace="System.Data" %>
 <%@ Import Namespace="ZoomLa.BLL" %>
-<%-- 登录替身：网站的登录与注册不属于本模块。按所填用户名登录（新用户名先加入 ZL_User），不验证密码，写入 UserState 后转到好友列表。 --%>
+<%-- 登录替身：网站的登录与注册不属于本模块。按所填用户名登录（新用户名先加入 ZL_User），不验证密码，写入 UserState（UserID 及其签名 Sign）后转到好友列表。 --%>
 <script runat="server">
     protected void BtnLogin_Click(object sender, EventArgs e)
     {
@@ -14,6 +14,7 @@
         }
         HttpCookie cookie = new HttpCookie("UserState");
         cookie["UserID"] = dt.Rows[0]["UserID"].ToString();
+        cookie["Sign"] = B_User.Sign(cookie["UserID"]);
         Response.Cookies.Add(cookie);
         Response.Redirect("UserFriend/Default.aspx");
     }

@@ -24,7 +24,10 @@ public partial class User_UserFriend_Default : System.Web.UI.Page
                 M_UserFriendTable uf = new M_UserFriendTable();
                 uf = ufbll.GetUserFriendByID(Convert.ToInt32(Request.QueryString["curid"]));
                 uf.GroupID = Convert.ToInt32(Request.QueryString["ToGroup"]);
-                ufbll.UpdateUserFriend(uf);
+                if (uf.UserID == uid)
+                {
+                    ufbll.UpdateUserFriend(uf);
+                }
             }
             GetInit();
         }
@@ -34,9 +37,9 @@ public partial class User_UserFriend_Default : System.Web.UI.Page
     {
         get
         {
-            if (HttpContext.Current.Request.Cookies["UserState"]["UserID"] != null)
+            if (HttpContext.Current.Request.Cookies["UserState"]?["UserID"] != null)
             {
-                return int.Parse(HttpContext.Current.Request.Cookies["UserState"]["UserID"].ToString());
+                return ubll.GetLogin().UserID;
             }
             return 0;
         }

@@ -28,9 +28,9 @@ public partial class User_UserFriend_FriendAdd : System.Web.UI.Page
     {
         get
         {
-            if (HttpContext.Current.Request.Cookies["UserState"]["UserID"] != null)
+            if (HttpContext.Current.Request.Cookies["UserState"]?["UserID"] != null)
             {
-                return int.Parse(HttpContext.Current.Request.Cookies["UserState"]["UserID"].ToString());
+                return ubll.GetLogin().UserID;
             }
             return 0;
         }
@@ -74,9 +74,12 @@ public partial class User_UserFriend_FriendAdd : System.Web.UI.Page
         if (Request.QueryString["fid"] != null)
         {
             M_UserFriendTable mi = ufbll.GetUserFriendByID(int.Parse(this.ViewState["fid"].ToString()));
-            Nametxt.Text = mi.FriendID.ToString();
-            Nametxt.Enabled = false;
-            DropDownList1.SelectedValue = mi.GroupID.ToString();
+            if (mi.UserID == uid)
+            {
+                Nametxt.Text = mi.FriendID.ToString();
+                Nametxt.Enabled = false;
+                DropDownList1.SelectedValue = mi.GroupID.ToString();
+            }
         }
     }
     protected void Button1_Click(object sender, EventArgs e)
@@ -85,8 +88,11 @@ public partial class User_UserFriend_FriendAdd : System.Web.UI.Page
         {
             M_UserFriendTable mi = ufbll.GetUserFriendByID(int.Parse(this.ViewState["fid"].ToString()));
             mi.GroupID = int.Parse(DropDownList1.Text);
-            ufbll.UpdateUserFriend(mi);
-            Response.Write("<script>alert('修改成功');location.href='Default.aspx';</script>");
+            if (mi.UserID == uid)
+            {
+                ufbll.UpdateUserFriend(mi);
+                Response.Write("<script>alert('修改成功');location.href='Default.aspx';</script>");
+            }
             return;
         }
         M_UserFriendTable uf = new M_UserFriendTable();

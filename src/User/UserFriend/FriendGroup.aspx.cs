@@ -25,9 +25,9 @@ public partial class User_UserFriend_FriendGroup : System.Web.UI.Page
     {
         get
         {
-            if (HttpContext.Current.Request.Cookies["UserState"]["UserID"] != null)
+            if (HttpContext.Current.Request.Cookies["UserState"]?["UserID"] != null)
             {
-                return int.Parse(HttpContext.Current.Request.Cookies["UserState"]["UserID"].ToString());
+                return ubll.GetLogin().UserID;
             }
             return 0;
         }

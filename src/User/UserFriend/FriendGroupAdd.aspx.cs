@@ -26,9 +26,9 @@ public partial class User_UserFriend_FriendGroupAdd : System.Web.UI.Page
     {
         get
         {
-            if (HttpContext.Current.Request.Cookies["UserState"]["UserID"] != null)
+            if (HttpContext.Current.Request.Cookies["UserState"]?["UserID"] != null)
             {
-                return int.Parse(HttpContext.Current.Request.Cookies["UserState"]["UserID"].ToString());
+                return ubll.GetLogin().UserID;
             }
             return 0;
         }
@@ -43,7 +43,10 @@ public partial class User_UserFriend_FriendGroupAdd : System.Web.UI.Page
         if (this.ViewState["id"] != null)
         {
             M_UserFriendGroup fri = ufbll.GetFriendGroupByID(int.Parse(this.ViewState["id"].ToString()));
-            Nametxt.Text = fri.groupName;
+            if (fri.userID == uid)
+            {
+                Nametxt.Text = fri.groupName;
+            }
         }
     }
     protected void EBtnSubmit_Click(object sender, EventArgs e)
@@ -53,7 +56,10 @@ public partial class User_UserFriend_FriendGroupAdd : System.Web.UI.Page
         {
             fri = ufbll.GetFriendGroupByID(int.Parse(this.ViewState["id"].ToString()));
             fri.groupName = Nametxt.Text;
-            ufbll.UpdateUserFriendGroup(fri);
+            if (fri.userID == uid)
+            {
+                ufbll.UpdateUserFriendGroup(fri);
+            }
         }
         else
         {

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Text;
 using System.Web;
+using System.Web.Security;
 using ZoomLa.Model;
 
 namespace ZoomLa.BLL
@@ -28,13 +30,13 @@ namespace ZoomLa.BLL
             }
             return mb;
         }
-        //UserState 中 UserID 所指的用户，未登录则转到登录页
+        //UserState 中签名相符的 UserID 所指的用户，未登录则转到登录页
         public M_UserInfo GetLogin()
         {
             HttpCookie cookie = HttpContext.Current.Request.Cookies["UserState"];
             int userID;
             M_UserInfo mu = new M_UserInfo();
-            if (cookie != null && int.TryParse(cookie["UserID"], out userID))
+            if (cookie != null && int.TryParse(cookie["UserID"], out userID) && cookie["Sign"] == Sign(cookie["UserID"]))
             {
                 mu = GetUserByUserID(userID);
             }
@@ -47,6 +49,11 @@ namespace ZoomLa.BLL
         public void CheckIsLogin()
         {
             GetLogin();
+        }
+        //登录时写入 UserState 的 Sign，用本站的 machineKey 签名 UserID，改过的 UserID 对不上签名
+        public static string Sign(string userID)
+        {
+            return MachineKey.Encode(Encoding.UTF8.GetBytes(userID), MachineKeyProtection.Validation);
         }
     }
 }
