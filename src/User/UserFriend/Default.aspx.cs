@@ -21,8 +21,7 @@ public partial class User_UserFriend_Default : System.Web.UI.Page
         {
             if (Request.QueryString["ToGroup"] != null)
             {
-                M_UserFriendTable uf = new M_UserFriendTable();
-                uf = ufbll.GetUserFriendByID(Convert.ToInt32(Request.QueryString["curid"]));
+                M_UserFriendTable uf = ufbll.GetUserFriendByID(Convert.ToInt32(Request.QueryString["curid"]));
                 uf.GroupID = Convert.ToInt32(Request.QueryString["ToGroup"]);
                 if (uf.UserID == uid)
                 {
@@ -181,12 +180,10 @@ public partial class User_UserFriend_Default : System.Web.UI.Page
     }
     protected string ShowDivStr(string uid, string curid)
     {
-        M_UserFriendTable uf = new M_UserFriendTable();
-        uf = ufbll.GetUserFriendByID(Convert.ToInt32(curid));
+        M_UserFriendTable uf = ufbll.GetUserFriendByID(Convert.ToInt32(curid));
 
         string ShowDiv = "<div class=title>从<font color=red>" + uf.GroupName + "</font>移入</div>";
-        DataTable dt = new DataTable();
-        dt = ufbll.GetGroup(Convert.ToInt32(uid));
+        DataTable dt = ufbll.GetGroup(Convert.ToInt32(uid));
         if (dt != null && dt.Rows.Count > 0)
         {
             for (int i = 0; i < dt.Rows.Count; i++)
